@@ -1,0 +1,6 @@
+//Stand-in for the Unity engine
+namespace UnityEngine;
+
+public class AudioClip : Object {
+	public float length;
+}

@@ -1,0 +1,6 @@
+//Stand-in for the Unity engine
+namespace UnityEngine;
+
+public struct ContactPoint {
+	public Vector3 point;
+}
