@@ -80,7 +80,8 @@ public class ScoreKeeper : MonoBehaviour {
 			"'" + (playerName ?? "").Replace("'", "''") + "'",
 			"'" + score + "'" }));
         
-		//Restarts Level
+		//Restarts Level, with game time running again after the game over
+		Time.timeScale = 1;
 		Application.LoadLevel(0);
 	}
     

@@ -22,6 +22,7 @@ public class ShieldController : MonoBehaviour {
 		sparkSound1 = (AudioClip) Resources.Load("Audio/Effects/ElectricSpark1");
 		sparkSound2 = (AudioClip) Resources.Load("Audio/Effects/ElectricSpark2");
 		hitpoints = maxHitpoints;
+		Main();
 	}
 	
 	public void OnCollisionEnter(Collision hit){
@@ -90,7 +91,7 @@ public class ShieldController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Main is not a Unity callback, so regeneration only runs if something invokes Main.
+	/// Main is not a Unity callback: Start calls it to begin regeneration.
 	/// </summary>
 	public void Main (){
 		//Recharge shield by 2 every second

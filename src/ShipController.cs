@@ -43,6 +43,7 @@ public class ShipController : MonoBehaviour {
 		offset = new Vector3(0f, 180f, 0f); 																//Fix to center
 		rigidbody.freezeRotation = true;
 		HP = maxHP;
+		Main();
 	}
 	
 	//Movement constraints for Player
@@ -102,6 +103,7 @@ public class ShipController : MonoBehaviour {
         BroadcastMessage("UpdateFireRate", fireRate);
 		// Each blaster pickup adds 10 seconds, counted down by UpgradeExpiration once per second.
 		powerupLeft = powerupLeft + 10;
+		powerupUpdated = false;
     }
     
     //Missle - cache of 12 missles
@@ -125,8 +127,7 @@ public class ShipController : MonoBehaviour {
 	}
 	
 	public void UpgradeExpiration(){
-		// powerupUpdated defaults to true and nothing shown clears it, so the countdown only runs
-		// once it is set false.
+		// powerupUpdated defaults to true; the countdown runs once a blaster pickup clears it.
 		if(!powerupUpdated){
             if(powerupLeft > 0){
 		        powerupLeft--;
