@@ -37,8 +37,9 @@ public static class Engine {
 		Mouse();
 		routines.ToList().ForEach(routine => routine.Step());
 		Each("OnGUI");
+		Camera camera = Camera.main;
 		foreach(Renderer renderer in objects.SelectMany(thing => thing.components.OfType<Renderer>()).ToList()){
-			bool seen = renderer.enabled && renderer.gameObject.activeInHierarchy && OnScreen(renderer.transform.position);
+			bool seen = renderer.enabled && renderer.gameObject.activeInHierarchy && OnScreen(camera, renderer.transform.position);
 			if(renderer.seen && !seen)
 				Send(renderer.gameObject, "OnBecameInvisible", null);
 			renderer.seen = seen;
@@ -107,8 +108,9 @@ public static class Engine {
 
 	private static void Mouse(){
 		RaycastHit hit = new RaycastHit();
-		if(Camera.main != null)
-			Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, float.MaxValue);
+		Camera camera = Camera.main;
+		if(camera != null)
+			Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out hit, float.MaxValue);
 		GameObject under = hit.transform?.gameObject;
 		if(under != hovered){
 			if(hovered != null)
@@ -121,10 +123,10 @@ public static class Engine {
 			Send(under, "OnMouseUp", null);
 	}
 
-	private static bool OnScreen(Vector3 position){
-		if(Camera.main == null)
+	private static bool OnScreen(Camera camera, Vector3 position){
+		if(camera == null)
 			return false;
-		Vector3 screen = Camera.main.WorldToScreenPoint(position);
+		Vector3 screen = camera.WorldToScreenPoint(position);
 		return screen.x >= 0 && screen.x <= Screen.width && screen.y >= 0 && screen.y <= Screen.height;
 	}
 
