@@ -93,11 +93,12 @@ public class MissleController : MonoBehaviour {
 
 						GameFactory.Explosion("Medium", explodeRadius[i].transform.position);
 						
-						// Waiting lets the Medium explosion show before the object goes. The
-						// collider reference may already be destroyed by then.
+						// Waiting lets the Medium explosion show before the object goes. One
+						// destroyed by something else meanwhile is skipped.
 						yield return new WaitForSeconds(0.2f);
 						
-						Destroy (explodeRadius[i].transform.gameObject);
+						if (explodeRadius[i])
+							Destroy (explodeRadius[i].transform.gameObject);
 					}
 					else{
 						GameFactory.Explosion("Medium", explodeRadius[i].transform.position);

@@ -60,6 +60,11 @@ public class ScoreKeeper : MonoBehaviour {
 		}
 	}
 
+	//Close the connection when the scene unloads
+	public void OnDestroy () {
+		db.CloseDB();
+	}
+
 	public void Update () {
 		// CapsLock dumps the whole table to the log for debugging.
 		if(Input.GetKeyDown(KeyCode.CapsLock)){

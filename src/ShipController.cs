@@ -66,13 +66,15 @@ public class ShipController : MonoBehaviour {
 		}
 	}
 	
-	//Steering
-	public void FixedUpdate () {
-		//Pause Listener
+	//Pause Listener, read once a frame
+	public void Update () {
 		if (Input.GetKeyDown(KeyCode.Escape)){
 			ToggleTime();
 		}
-		
+	}
+	
+	//Steering
+	public void FixedUpdate () {
 		//Forward / Backward Thrust
 		if(Input.GetAxis("Vertical") != 0){
 			
@@ -166,9 +168,8 @@ public class ShipController : MonoBehaviour {
 	
 	//Auto deceleration of ship down to -2 speed
 	public void DampenSpeed(){																							//Reset ship movement
-		// Only the upper bound is checked, so large negative velocity also counts as halted.
-		if(rigidbody.velocity.x < 2 &&																					//Excessive movement causes racing and uncontrollable translations
-			rigidbody.velocity.y < 2){																					//Manual break - drop it under x-2y2
+		if(Mathf.Abs(rigidbody.velocity.x) < 2 &&																					//Excessive movement causes racing and uncontrollable translations
+			Mathf.Abs(rigidbody.velocity.y) < 2){																					//Manual break - drop it under x-2y2
 			leftDampener.particleSystem.enableEmission = false;														//Turn off dampeners after ship halted
 			rightDampener.particleSystem.enableEmission = false;
 		}

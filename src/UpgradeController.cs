@@ -6,7 +6,7 @@ public class UpgradeController : MonoBehaviour {
 	
 	//Destroy upgrade based on tag (How the player picks it up)
 	public void Start () {
-        StartCoroutine(Expire());
+        StartCoroutine("Expire");
         audio.clip = (AudioClip) Resources.Load("Audio/Effects/Powerup");
     }
 	
@@ -38,8 +38,10 @@ public class UpgradeController : MonoBehaviour {
 		    	controller.ActivateUpgrade("missle");
             }
 
-		    //Hide upgrade model and play aquire sound
+		    //Hide upgrade model for good, take it out of reach and play aquire sound
+		    StopCoroutine("Expire");
 		    renderer.enabled = false;
+		    Destroy(collider);
 		
 		    audio.Play();
 			//Destroy

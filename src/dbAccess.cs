@@ -11,6 +11,10 @@ public class dbAccess {
 		connection.Open();
 	}
 
+	public void CloseDB(){
+		connection.Close();
+	}
+
 	//Throws where the table is there already
 	public void CreateTable(string name, UnityScript.Lang.Array col, UnityScript.Lang.Array colType){
 		string[] columns = new string[col.length];

@@ -4,7 +4,8 @@ using System.Collections;
 namespace UnityEngine;
 
 public class Coroutine {
-	private MonoBehaviour owner;
+	internal MonoBehaviour owner;
+	internal string name;
 	private IEnumerator routine;
 	private double resumeAt;
 	private int frame = -1;

@@ -138,6 +138,7 @@ public static class Engine {
 			return;
 		}
 		GameObject thing = (GameObject) target;
+		Send(thing, "OnDestroy", null);
 		thing.transform.children.ToList().ForEach(child => Kill(child.gameObject));
 		thing.components.ForEach(component => component.destroyed = true);
 		thing.transform.parent?.children.Remove(thing.transform);

@@ -8,6 +8,12 @@ public class MonoBehaviour : Component {
 	internal bool awake, started;
 
 	public Coroutine StartCoroutine(IEnumerator routine) => new Coroutine(this, routine);
+	public Coroutine StartCoroutine(string methodName){
+		Coroutine routine = StartCoroutine((IEnumerator) GetType().GetMethod(methodName).Invoke(this, null));
+		routine.name = methodName;
+		return routine;
+	}
+	public void StopCoroutine(string methodName) => Engine.routines.RemoveAll(routine => routine.owner == this && routine.name == methodName);
 	public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
 	public void InvokeRepeating(string methodName, float time, float repeatRate) => StartCoroutine(Repeat(methodName, time, repeatRate));
 
