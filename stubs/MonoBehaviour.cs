@@ -9,7 +9,7 @@ public class MonoBehaviour : Component {
 
 	public Coroutine StartCoroutine(IEnumerator routine) => new Coroutine(this, routine);
 	public Coroutine StartCoroutine(string methodName){
-		Coroutine routine = StartCoroutine((IEnumerator) GetType().GetMethod(methodName).Invoke(this, null));
+		Coroutine routine = Call(methodName, null);
 		routine.name = methodName;
 		return routine;
 	}
@@ -34,15 +34,16 @@ public class MonoBehaviour : Component {
 		}
 	}
 
-	//Calls the method of that name, public or not, with the value where it takes one; an IEnumerator starts as a coroutine
-	internal void Call(string message, object value){
+	//Calls the method of that name, public or not, with the value where it takes one; an IEnumerator starts as a coroutine, which it returns
+	internal Coroutine Call(string message, object value){
 		MethodInfo method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		try{
 			if(method?.Invoke(this, method.GetParameters().Length == 1 ? new[] { value } : null) is IEnumerator routine)
-				StartCoroutine(routine);
+				return StartCoroutine(routine);
 		}
 		catch(TargetInvocationException e){
 			Debug.Log(e.InnerException);
 		}
+		return null;
 	}
 }
