@@ -23,7 +23,7 @@ public class ScoreKeeper : MonoBehaviour {
 
 	public void Awake () {
 		scoreBoard = (GUIText) GameObject.Find("TextScore").GetComponent(typeof(GUIText)); 
-        textManager = GameObject.Find("TextManager").gameObject;
+        textManager = GameObject.Find("TextManager");
 		// Cached once in Awake, so children added later are never toggled. The array also holds
 		// the parent's own Transform.
 		mgrChildren = textManager.GetComponentsInChildren(typeof(Transform));

@@ -30,7 +30,7 @@ public class ShipController : MonoBehaviour {
 	//Finds the game over text and the game manager
     public void Awake () {
         endGameTxt = (GUIText) GameObject.Find("TextManager/TextEnd").GetComponent(typeof(GUIText));    //Player Hit and death effect text
-        manager = GameObject.Find("GameManager").gameObject;           //End game and reset
+        manager = GameObject.Find("GameManager");           //End game and reset
     }
 
 	public void Start () {
@@ -198,7 +198,7 @@ public class ShipController : MonoBehaviour {
 			if(HP < 0){
 				GameFactory.Explosion("Medium", transform.position);
 				
-				Destroy(transform.transform.gameObject);
+				Destroy(transform.gameObject);
 				endGameTxt.text = "You Lose!";
                 manager.SendMessage("EndGame");
 				// Stopping time also freezes WaitForSeconds coroutines until timeScale is

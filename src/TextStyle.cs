@@ -12,7 +12,7 @@ public class TextStyle : MonoBehaviour {
 	public void Start () {
 		// The 300×20 box is centred horizontally and starts at mid-height.
 		rect = new Rect(Screen.width * 0.5f - 150, Screen.height * 0.5f, 300, 20);
-		manager = GameObject.Find("GameManager").gameObject;
+		manager = GameObject.Find("GameManager");
 	}
 
 	public void Update () {

@@ -17,7 +17,6 @@ public class GameObject : Object {
 		Engine.objects.Add(this);
 	}
 
-	public GameObject gameObject => this;
 	public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 	public Renderer renderer => GetComponent<Renderer>();
 	public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
