@@ -16,7 +16,7 @@ public class ScoreKeeper : MonoBehaviour {
 	//ScoreBoard
 	private GUIText scoreBoard;
 	private GameObject textManager;
-	private System.Object mgrChildren;
+	private Component[] mgrChildren;
 	
 	public int score;
 	public bool end;
@@ -98,7 +98,7 @@ public class ScoreKeeper : MonoBehaviour {
 	
 	//Shows all text contained in TextManager, but keeps only certain hidden while playing, respectively
 	public void ToggleText(){
-		foreach(Transform child in (IEnumerable) mgrChildren){
+		foreach(Transform child in mgrChildren){
             // Skip the parent's own Transform, which GetComponentsInChildren includes.
             if(child.name == "TextManager"){
                 continue;
@@ -108,7 +108,7 @@ public class ScoreKeeper : MonoBehaviour {
             }
 			else if (child.name == "TextEndScore"){
 				child.active = end;
-				((GUIText) child.GetComponent(typeof(GUIText))).guiText.text = "Score " + score;
+				((GUIText) child.GetComponent(typeof(GUIText))).text = "Score " + score;
 			}
 			else{
                 child.active = !end;
